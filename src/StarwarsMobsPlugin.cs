@@ -2389,6 +2389,7 @@ public class StarwarsMobsPlugin : BaseUnityPlugin
         // Patching is the last step. If anything above throws, the catch in Awake is reached
         // before any patch is applied.
         _harmony.PatchAll(assembly);
+        SetupWatcher();
     }
 
     private void OnDestroy()
