@@ -98,14 +98,14 @@ namespace BepInEx.Configuration
     {
         private readonly Dictionary<ConfigDefinition, ConfigEntryBase> m_entries = new Dictionary<ConfigDefinition, ConfigEntryBase>();
 
+        private readonly string m_path;
+
         public ConfigFile(string configPath, bool saveOnInit)
         {
-            ConfigFilePath = configPath;
+            m_path = configPath;
             if (File.Exists(configPath)) Reload();
             else if (saveOnInit) Save();
         }
-
-        public string ConfigFilePath { get; }
 
         // Keys read from the file that nothing has bound; Save keeps them.
         private Dictionary<ConfigDefinition, string> OrphanedEntries { get; } = new Dictionary<ConfigDefinition, string>();
@@ -129,7 +129,7 @@ namespace BepInEx.Configuration
         {
             OrphanedEntries.Clear();
             string section = "";
-            foreach (string raw in File.ReadAllLines(ConfigFilePath))
+            foreach (string raw in File.ReadAllLines(m_path))
             {
                 string line = raw.Trim();
                 if (line.StartsWith("[") && line.EndsWith("]")) section = line.Substring(1, line.Length - 2);
@@ -160,8 +160,8 @@ namespace BepInEx.Configuration
                     lines.Add("");
                 }
             }
-            Directory.CreateDirectory(Path.GetDirectoryName(ConfigFilePath));
-            File.WriteAllLines(ConfigFilePath, lines);
+            Directory.CreateDirectory(Path.GetDirectoryName(m_path));
+            File.WriteAllLines(m_path, lines);
         }
     }
 

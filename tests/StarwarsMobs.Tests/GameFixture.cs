@@ -49,6 +49,12 @@ public abstract class GameTest : IDisposable
 
     protected static ConfigEntry<T> Entry<T>(string section, string key) => Config.Bind(section, key, default(T));
 
+    protected GameObject Track(GameObject go)
+    {
+        m_spawned.Add(go);
+        return go;
+    }
+
     protected T Spawn<T>(string prefabName, Vector3 position) where T : Component
     {
         GameObject mob = Object.Instantiate(ZNetScene.instance.GetPrefab(prefabName));
@@ -78,6 +84,17 @@ public abstract class GameTest : IDisposable
     protected static void Run(float seconds, float step = 0.05f)
     {
         for (float t = 0f; t < seconds; t += step) FrameDriver.Step(step);
+    }
+
+    // Steps frames until the condition holds; false when the time runs out first.
+    protected static bool RunUntil(Func<bool> condition, float seconds, float step = 0.05f)
+    {
+        for (float t = 0f; t < seconds; t += step)
+        {
+            FrameDriver.Step(step);
+            if (condition()) return true;
+        }
+        return false;
     }
 
     protected static float Distance(Component a, Component b) => Vector3.Distance(a.transform.position, b.transform.position);
