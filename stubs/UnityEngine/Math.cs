@@ -58,7 +58,9 @@ namespace UnityEngine
             float length = fromLength + Mathf.Clamp(toLength - fromLength, -maxMagnitudeDelta, maxMagnitudeDelta);
             if (angle <= maxRadiansDelta) return to * length;
             Vector3 axis = Cross(from, to);
-            if (axis.sqrMagnitude < 1e-8f) axis = Math.Abs(from.y) < 0.99f ? Cross(from, up) : Cross(from, forward);
+            // Opposite directions turn about the axis square to both and closest to up, so that a
+            // level direction stays level.
+            if (axis.sqrMagnitude < 1e-8f) axis = Cross(from, Math.Abs(from.y) < 0.99f ? Cross(up, from) : forward);
             axis.Normalize();
             // Rodrigues' rotation of a unit vector about an axis perpendicular to it.
             Vector3 turned = from * (float)Math.Cos(maxRadiansDelta) + Cross(axis, from) * (float)Math.Sin(maxRadiansDelta);
