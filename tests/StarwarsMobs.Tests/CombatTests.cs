@@ -42,51 +42,44 @@ public class CombatTests : GameTest
         Assert.Equal("Standard", renderer.sharedMaterials[0].shader.name);
     }
 
-    private Humanoid Clone(string name)
+    // Another mod's clone of a mob, woken while CloneProfiles holds the given entries.
+    private Humanoid Clone(string name, string cloneProfiles = "")
     {
-        GameObject go = Track(new GameObject(name));
-        go.SetActive(false);
-        var humanoid = go.AddComponent<Humanoid>();
-        go.AddComponent<MonsterAI>();
-        humanoid.m_damageModifiers.m_poison = HitData.DamageModifier.Weak;
-        go.SetActive(true);
-        return humanoid;
+        var clones = Entry<string>("3 - Mob Powers", "CloneProfiles");
+        clones.Value = cloneProfiles;
+        try
+        {
+            GameObject go = Track(new GameObject(name));
+            go.SetActive(false);
+            var humanoid = go.AddComponent<Humanoid>();
+            go.AddComponent<MonsterAI>();
+            humanoid.m_damageModifiers.m_poison = HitData.DamageModifier.Weak;
+            go.SetActive(true);
+            return humanoid;
+        }
+        finally
+        {
+            clones.Value = "";
+        }
     }
 
     [Fact]
     public void ClonesTakeTheirOriginalsProfile()
     {
-        var clones = Entry<string>("3 - Mob Powers", "CloneProfiles");
-        clones.Value = "MySnowBeast=STA_WAMPA";
-        try
-        {
-            Assert.Equal(HitData.DamageModifier.Resistant, Clone("MySnowBeast").m_damageModifiers.m_frost);
-            Assert.Equal(HitData.DamageModifier.Resistant, Clone("STA_WAMPA_Boss").m_damageModifiers.m_frost);
-        }
-        finally
-        {
-            clones.Value = "";
-        }
+        Assert.Equal(HitData.DamageModifier.Resistant, Clone("MySnowBeast", "MySnowBeast=STA_WAMPA").m_damageModifiers.m_frost);
+        Assert.Equal(HitData.DamageModifier.Resistant, Clone("STA_WAMPA_Boss").m_damageModifiers.m_frost);
     }
 
     [Fact]
     public void CloneNamesResolveByEntryThenLongestPrefix()
     {
-        var clones = Entry<string>("3 - Mob Powers", "CloneProfiles");
-        clones.Value = "STA_TROOPERSNOW_Elite=STA_UNKNOWN; Guard=STA_GAMORREAN";
-        try
-        {
-            // An entry whose original is unknown falls back to the prefix match.
-            Assert.Equal(HitData.DamageModifier.SlightlyResistant, Clone("STA_TROOPERSNOW_Elite").m_damageModifiers.m_frost);
-            Assert.Equal(HitData.DamageModifier.SlightlyResistant, Clone("Guard").m_damageModifiers.m_poison);
-            // The brute's name is longer than the acolyte's, which it starts with.
-            Assert.Equal(HitData.DamageModifier.SlightlyResistant, Clone("STA_SITHACOLITYOBRUTE_X").m_damageModifiers.m_blunt);
-            Assert.Equal(HitData.DamageModifier.Weak, Clone("Greydwarf").m_damageModifiers.m_poison);
-        }
-        finally
-        {
-            clones.Value = "";
-        }
+        const string entries = "STA_TROOPERSNOW_Elite=STA_UNKNOWN; Guard=STA_GAMORREAN";
+        // An entry whose original is unknown falls back to the prefix match.
+        Assert.Equal(HitData.DamageModifier.SlightlyResistant, Clone("STA_TROOPERSNOW_Elite", entries).m_damageModifiers.m_frost);
+        Assert.Equal(HitData.DamageModifier.SlightlyResistant, Clone("Guard", entries).m_damageModifiers.m_poison);
+        // The brute's name is longer than the acolyte's, which it starts with.
+        Assert.Equal(HitData.DamageModifier.SlightlyResistant, Clone("STA_SITHACOLITYOBRUTE_X").m_damageModifiers.m_blunt);
+        Assert.Equal(HitData.DamageModifier.Weak, Clone("Greydwarf", entries).m_damageModifiers.m_poison);
     }
 
     [Fact]
@@ -133,6 +126,23 @@ public class CombatTests : GameTest
         player.Damage(Blow(droid.m_character));
         player.Damage(Blow(sith.m_character));
         Assert.Equal(1000f - 108f - 135f, player.GetHealth(), 2);
+    }
+
+    [Fact]
+    public void AProfileWithoutSettingsRunsOnlyTactics()
+    {
+        Player player = SpawnPlayer(Vector3.zero);
+        MonsterAI wampa = SpawnMob("STA_WAMPA", new Vector3(0f, 0f, 4f), player);
+        MonsterAI bystander = Spawn<MonsterAI>("STA_WAMPA", new Vector3(0.5f, 0f, 4f));
+
+        wampa.m_character.SetHealth(wampa.m_character.m_health * 0.2f);
+        Run(1f);
+
+        // No frenzy and no extra damage, but its tactics still move it clear of the other.
+        Assert.Equal(6.6f, wampa.m_character.m_runSpeed);
+        player.Damage(Blow(wampa.m_character));
+        Assert.Equal(900f, player.GetHealth(), 2);
+        Assert.True(Distance(wampa, bystander) > 1.3f);
     }
 
     [Fact]

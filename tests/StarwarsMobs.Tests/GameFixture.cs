@@ -42,6 +42,8 @@ public abstract class GameTest : IDisposable
     protected GameTest(GameFixture fixture)
     {
         Fixture = fixture;
+        // Each test rolls the same dice on every run.
+        UnityEngine.Random.InitState(7);
     }
 
     protected GameFixture Fixture { get; }

@@ -19,18 +19,19 @@ public class PowerTests : GameTest
     {
         Player player = SpawnPlayer(new Vector3(0f, 0f, 5f));
         MonsterAI jedi = SpawnMob("STA_JEDI", Vector3.zero, player);
+        Player far = SpawnPlayer(new Vector3(100f, 0f, 12f));
+        MonsterAI farJedi = SpawnMob("STA_JEDI", new Vector3(100f, 0f, 0f), far);
 
         // The opening delay is 2 to 6 s; a knight's push deals 12 x 1.2 and throws 7 m.
         float before = 0f;
         Assert.True(RunUntil(() => player.GetHealth() < 1000f || (before = Distance(jedi, player)) < 0f, 7f));
         Assert.Equal(1000f - 14.4f, player.GetHealth(), 2);
-        float pushed = Distance(jedi, player);
-        Assert.InRange(pushed - before, 6.5f, 7.5f);
+        Assert.InRange(Distance(jedi, player) - before, 6.5f, 7.5f);
 
-        // At 9 to 18 m it holds a push across the gap, 3 s after the first power opened.
-        Assert.True(RunUntil(() => player.GetHealth() < 1000f - 14.4f, 4f));
-        Assert.Equal(1000f - 14.4f - 4.8f, player.GetHealth(), 2);
-        Assert.True(Distance(jedi, player) > pushed * 1.9f);
+        // At 9 to 18 m it holds a push across the gap, 3 s after its first power opened.
+        Assert.True(RunUntil(() => far.GetHealth() < 1000f, 6f));
+        Assert.Equal(1000f - 4.8f, far.GetHealth(), 2);
+        Assert.Equal(24f, Distance(farJedi, far), 1);
     }
 
     [Fact]
