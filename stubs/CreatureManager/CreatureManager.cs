@@ -154,7 +154,6 @@ namespace CreatureManager
             if (!(m_canSpawn?.Value ?? CanSpawn)) return;
             SpawnSystem.s_spawners.Add(new SpawnSystem.SpawnData
             {
-                m_name = Prefab.name,
                 m_prefab = Prefab,
                 m_biome = Biome,
                 m_spawnChance = m_spawnChance?.Value ?? SpawnChance,

@@ -8,13 +8,11 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; private set; }
-        public static float deltaTime { get; private set; }
         public static float fixedDeltaTime { get; private set; } = 0.02f;
 
         internal static void Advance(float dt)
         {
             time += dt;
-            deltaTime = dt;
             fixedDeltaTime = dt;
         }
     }
@@ -42,7 +40,6 @@ namespace UnityEngine
     {
         None = 0,
         F = 102,
-        G = 103,
         LeftShift = 304,
         LeftControl = 306
     }
@@ -67,9 +64,7 @@ namespace UnityEngine
 
     public enum QueryTriggerInteraction
     {
-        UseGlobal,
-        Ignore,
-        Collide
+        Ignore
     }
 
     // The world has no colliders, so nothing is ever hit.

@@ -210,11 +210,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
     }
 

@@ -49,7 +49,6 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 
         public void SetColor(string propertyName, Color value) => m_colors[propertyName] = value;
         public Color GetColor(string propertyName) => m_colors.TryGetValue(propertyName, out Color value) ? value : new Color(1f, 1f, 1f);

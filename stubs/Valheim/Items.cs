@@ -15,7 +15,6 @@ public class ItemDrop : MonoBehaviour
         public SharedData m_shared = new SharedData();
         public GameObject m_dropPrefab;
         public int m_stack = 1;
-        public int m_quality = 1;
 
         public bool HavePrimaryAttack() => !string.IsNullOrEmpty(m_shared.m_attack?.m_attackAnimation);
         public bool HaveSecondaryAttack() => !string.IsNullOrEmpty(m_shared.m_secondaryAttack?.m_attackAnimation);
@@ -60,7 +59,6 @@ public class Inventory
         if (prefab == null) return null;
         ItemDrop.ItemData item = prefab.GetComponent<ItemDrop>().m_itemData.Clone();
         item.m_stack = stack;
-        item.m_quality = quality;
         item.m_dropPrefab = prefab;
         m_inventory.Add(item);
         return item;
@@ -109,8 +107,7 @@ public class Attack
             GameObject shot = Object.Instantiate(m_attackProjectile);
             shot.transform.position = origin.position;
             shot.transform.rotation = origin.rotation;
-            var hit = new HitData { m_damage = weapon.m_shared.m_damages, m_ranged = true, m_attacker = character };
-            shot.GetComponent<Projectile>().Setup(character, origin.forward * speed, hit, weapon);
+            shot.GetComponent<Projectile>().Setup(character, origin.forward * speed);
         }
         return true;
     }
@@ -133,16 +130,12 @@ public class Projectile : MonoBehaviour
     public float m_gravity = 5f;
     public Vector3 m_vel;
     public Character m_owner;
-    public HitData m_damage;
-    public ItemDrop.ItemData m_weapon;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void Setup(Character owner, Vector3 velocity, HitData hitData, ItemDrop.ItemData item)
+    public void Setup(Character owner, Vector3 velocity)
     {
         m_owner = owner;
         m_vel = velocity;
-        m_damage = hitData;
-        m_weapon = item;
     }
 
     public void FixedUpdate()

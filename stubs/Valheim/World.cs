@@ -119,7 +119,6 @@ public class SpawnSystem
 
     public class SpawnData
     {
-        public string m_name = "";
         public GameObject m_prefab;
         public Heightmap.Biome m_biome;
         public float m_spawnChance;
