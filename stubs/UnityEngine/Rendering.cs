@@ -31,6 +31,8 @@ namespace UnityEngine
         private readonly Dictionary<string, Color> m_colors = new Dictionary<string, Color>();
         private readonly Dictionary<string, float> m_floats = new Dictionary<string, float>();
         private readonly HashSet<string> m_keywords = new HashSet<string>();
+        // The renderer whose own copy this is, if any.
+        internal Renderer m_owner;
 
         public Material(Shader shader)
         {
@@ -61,7 +63,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         private Material[] m_materials = Array.Empty<Material>();
-        private readonly HashSet<Material> m_own = new HashSet<Material>();
 
         public Material[] sharedMaterials
         {
@@ -76,16 +77,15 @@ namespace UnityEngine
             {
                 for (int i = 0; i < m_materials.Length; i++)
                 {
-                    if (m_materials[i] == null || m_own.Contains(m_materials[i])) continue;
-                    m_materials[i] = new Material(m_materials[i]) { name = m_materials[i].name + " (Instance)" };
-                    m_own.Add(m_materials[i]);
+                    if (m_materials[i] == null || m_materials[i].m_owner == this) continue;
+                    m_materials[i] = new Material(m_materials[i]) { name = m_materials[i].name + " (Instance)", m_owner = this };
                 }
                 return sharedMaterials;
             }
             set
             {
                 sharedMaterials = value;
-                m_own.UnionWith(value.Where(material => material != null));
+                foreach (Material material in value.Where(material => material != null)) material.m_owner = this;
             }
         }
 
