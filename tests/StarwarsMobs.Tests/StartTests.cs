@@ -34,8 +34,9 @@ public class StartTests : GameTest
         var scene = ZNetScene.instance;
         Assert.Equal(55, scene.m_prefabs.Count(p => p.name.StartsWith("STA_") && p.GetComponent<Humanoid>()));
         Assert.NotNull(scene.GetPrefab("NPC_Watto"));
-        Assert.NotNull(scene.GetPrefab("vfx_HitverdeSta"));
-        Assert.NotNull(scene.GetPrefab("WAMPA_throw_projectile").GetComponent<Projectile>());
+        // 37 effects and NPC_Watto carry no game component; 4 projectiles.
+        Assert.Equal(38, scene.m_prefabs.Count(p => p.GetComponent<MonoBehaviour>() == null));
+        Assert.Equal(4, scene.m_prefabs.Count(p => p.GetComponent<Projectile>()));
         var items = ObjectDB.instance.m_items.Except(Host.GameItems).ToList();
         Assert.Equal(18, items.Count(i => i.name.StartsWith("STA_Trophy")));
         Assert.Equal(65, items.Count(i => !i.name.StartsWith("STA_Trophy")));
