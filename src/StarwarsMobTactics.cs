@@ -178,10 +178,9 @@ internal static class StarwarsMobTactics
         }
 
         // An expired move clears the committed direction, so the next move starts from current
-        // velocity rather than a stale heading.
+        // velocity rather than a stale heading. Its kind stays for the next decision to see.
         if (st.Move == Move.None || now > st.Until)
         {
-            st.Move = Move.None;
             st.Dir = Vector3.zero;
             return false;
         }

@@ -71,10 +71,12 @@ namespace BepInEx.Configuration
 
     public sealed class ConfigEntry<T> : ConfigEntryBase
     {
+        private readonly ConfigFile m_file;
         private T m_value;
 
-        internal ConfigEntry(ConfigDefinition definition, T defaultValue, ConfigDescription description) : base(definition, description)
+        internal ConfigEntry(ConfigFile file, ConfigDefinition definition, T defaultValue, ConfigDescription description) : base(definition, description)
         {
+            m_file = file;
             m_value = defaultValue;
         }
 
@@ -87,6 +89,7 @@ namespace BepInEx.Configuration
             {
                 if (Equals(m_value, value)) return;
                 m_value = value;
+                m_file.SaveOnSet();
                 SettingChanged?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -99,6 +102,8 @@ namespace BepInEx.Configuration
         private readonly Dictionary<ConfigDefinition, ConfigEntryBase> m_entries = new Dictionary<ConfigDefinition, ConfigEntryBase>();
 
         private readonly string m_path;
+
+        private bool m_reloading;
 
         public ConfigFile(string configPath, bool saveOnInit)
         {
@@ -114,7 +119,7 @@ namespace BepInEx.Configuration
         {
             var definition = new ConfigDefinition(section, key);
             if (m_entries.TryGetValue(definition, out ConfigEntryBase bound)) return (ConfigEntry<T>)bound;
-            var entry = new ConfigEntry<T>(definition, defaultValue, configDescription);
+            var entry = new ConfigEntry<T>(this, definition, defaultValue, configDescription);
             if (OrphanedEntries.TryGetValue(definition, out string text))
             {
                 entry.SetSerializedValue(text);
@@ -125,22 +130,37 @@ namespace BepInEx.Configuration
             return entry;
         }
 
+        // A value set in code reaches the file at once; one read from the file during a reload
+        // does not write it back.
+        internal void SaveOnSet()
+        {
+            if (!m_reloading) Save();
+        }
+
         public void Reload()
         {
-            OrphanedEntries.Clear();
-            string section = "";
-            foreach (string raw in File.ReadAllLines(m_path))
+            m_reloading = true;
+            try
             {
-                string line = raw.Trim();
-                if (line.StartsWith("[") && line.EndsWith("]")) section = line.Substring(1, line.Length - 2);
-                else if (line.Length > 0 && !line.StartsWith("#") && line.Contains("="))
+                OrphanedEntries.Clear();
+                string section = "";
+                foreach (string raw in File.ReadAllLines(m_path))
                 {
-                    int split = line.IndexOf('=');
-                    var definition = new ConfigDefinition(section, line.Substring(0, split).Trim());
-                    string value = line.Substring(split + 1).Trim();
-                    if (m_entries.TryGetValue(definition, out ConfigEntryBase entry)) entry.SetSerializedValue(value);
-                    else OrphanedEntries[definition] = value;
+                    string line = raw.Trim();
+                    if (line.StartsWith("[") && line.EndsWith("]")) section = line.Substring(1, line.Length - 2);
+                    else if (line.Length > 0 && !line.StartsWith("#") && line.Contains("="))
+                    {
+                        int split = line.IndexOf('=');
+                        var definition = new ConfigDefinition(section, line.Substring(0, split).Trim());
+                        string value = line.Substring(split + 1).Trim();
+                        if (m_entries.TryGetValue(definition, out ConfigEntryBase entry)) entry.SetSerializedValue(value);
+                        else OrphanedEntries[definition] = value;
+                    }
                 }
+            }
+            finally
+            {
+                m_reloading = false;
             }
         }
 

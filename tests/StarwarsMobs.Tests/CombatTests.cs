@@ -267,6 +267,40 @@ public class CombatTests : GameTest
     }
 
     [Fact]
+    public void ShootersInTheirBandSidestepBetweenHolds()
+    {
+        Player player = SpawnPlayer(Vector3.zero);
+        var gunners = new MonsterAI[2];
+        for (int i = 0; i < gunners.Length; i++)
+        {
+            gunners[i] = SpawnMob("STA_IMPERIALGUNNER", new Vector3(i * 8f - 4f, 0f, 9f), player);
+            ((Humanoid)gunners[i].m_character).m_rightItem = Blaster();
+        }
+        var stillSince = new[] { Time.time, Time.time };
+        var moving = new bool[gunners.Length];
+        int sidesteps = 0;
+
+        for (int frame = 0; frame < 1500; frame++)
+        {
+            FrameDriver.Step(0.02f);
+            for (int i = 0; i < gunners.Length; i++)
+            {
+                bool moves = gunners[i].m_moveDir.sqrMagnitude > 0f;
+                if (moves && !moving[i])
+                {
+                    // A soldier's hold lasts 2.5 to 4 s.
+                    Assert.True(Time.time - stillSince[i] > 2.4f);
+                    sidesteps++;
+                }
+                if (!moves && moving[i]) stillSince[i] = Time.time;
+                moving[i] = moves;
+            }
+        }
+
+        Assert.True(sidesteps >= 6, $"{sidesteps} sidesteps");
+    }
+
+    [Fact]
     public void MeleeStylesCircleBreakOffFlankAndSpread()
     {
         // The Jedi's Force powers would push the target away.

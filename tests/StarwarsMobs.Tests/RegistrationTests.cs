@@ -111,6 +111,8 @@ public class RegistrationTests : GameTest
             return material;
         }
         Material fur = Art("STA_Wookiee", "fur", "Custom/Creature");
+        // The art culls back faces until the double-sided fix runs.
+        fur.SetFloat("_Cull", 2f);
         Material armor = Art("STA_SITHACOLITYO", "armor", "Standard");
         Material blade = Art("STA_SITHACOLITYO", "Saber_Blade", "Standard");
         Material glow = Art("vfx_HitverdeSta", "ring", "Particles/Standard Unlit");
