@@ -31,9 +31,10 @@ namespace StarwarsMobs
             int id = __instance.GetInstanceID();
             // The entry is refreshed before the stun, so a second hit inside 2.5 s is skipped.
             if (s_next.TryGetValue(id, out float next) && Time.time < next) return; // once per 2.5 s
+            // Keep the dictionary from growing over a long session; the clear comes before this
+            // player's entry, so it keeps its cooldown.
+            if (s_next.Count >= 64) s_next.Clear();
             s_next[id] = Time.time + 2.5f;
-            // Keep the dictionary from growing over a long session.
-            if (s_next.Count > 64) s_next.Clear();
             // Raises the stagger multiplier to at least 100, which makes the stagger all but
             // certain; it never lowers an existing larger value.
             hit.m_staggerMultiplier = Mathf.Max(hit.m_staggerMultiplier, 100f);

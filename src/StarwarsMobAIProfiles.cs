@@ -904,6 +904,9 @@ namespace StarwarsMobs
 
             character.m_runSpeed = state.BaseRunSpeed * speedMultiplier;
             character.m_walkSpeed = state.BaseWalkSpeed * speedMultiplier;
+            // The boss phase chases farther and notices from farther; frenzy alone keeps the base.
+            monsterAI.m_maxChaseDistance = bossPhase ? behavior.BossChaseDistance : state.BaseMaxChaseDistance;
+            monsterAI.m_alertRange = bossPhase ? behavior.BossAlertRange : state.BaseAlertRange;
 
             // Frenzy shortens the attack interval more than the boss phase does. A base of 2 s
             // becomes 1.1 s in frenzy or 1.4 s in the boss phase. The 0.35 s floor means a base of
@@ -1206,7 +1209,7 @@ namespace StarwarsMobs
         {
             try
             {
-                return Mathf.Clamp01(character.GetHealth() / character.m_health);
+                return Mathf.Clamp01(character.GetHealth() / character.GetMaxHealth());
             }
             catch
             {

@@ -290,9 +290,8 @@ internal static class StarwarsMobTactics
         if (st.Move != Move.None && now < st.Until && st.Move != Move.Hold && st.Move != Move.Stalk && st.Move != Move.March) return;
 
         bool hurt = now - st.HurtAt < 1.2f;
-        // m_health is treated as the maximum; a zero maximum counts as full health rather than
-        // dividing by zero.
-        float frac = self.m_health > 0f ? self.GetHealth() / self.m_health : 1f;
+        // A zero maximum counts as full health rather than dividing by zero.
+        float frac = self.GetMaxHealth() > 0f ? self.GetHealth() / self.GetMaxHealth() : 1f;
 
         if (weaponRanged)
         {

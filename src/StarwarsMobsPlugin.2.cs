@@ -203,6 +203,8 @@ namespace StarwarsMobs
     internal static class StarwarsPlayerShaderState
     {
         private static Material _playerBodyMaterial;
+        // One copy of the template per source material, shared by every spawn.
+        private static readonly Dictionary<Material, Material> _bodyCopies = new Dictionary<Material, Material>();
         private static bool _initialized;
         private static bool _missingMaterialLogged;
 
@@ -263,6 +265,7 @@ namespace StarwarsMobs
             if (!material) return;
 
             _playerBodyMaterial = material;
+            _bodyCopies.Clear();
             _initialized = true;
             // Re-arms the missing-material message so a later loss of the cache is reported again.
             _missingMaterialLogged = false;
@@ -305,8 +308,9 @@ namespace StarwarsMobs
         }
 
         /// <summary>
-        /// Gives each material slot a fresh copy of the player material, carrying over that slot's
-        /// main texture. The creature keeps its texture but renders with the player shader.
+        /// Gives each material slot a copy of the player material, carrying over that slot's main
+        /// texture. The creature keeps its texture but renders with the player shader. The copy is
+        /// made once per source material, so spawns add no new materials.
         /// </summary>
         private static void ApplyPlayerBodyMaterial(Renderer bodyRenderer)
         {
@@ -317,13 +321,20 @@ namespace StarwarsMobs
             for (int i = 0; i < materials.Length; ++i)
             {
                 Material sourceMaterial = materials[i];
-                Material material = new Material(_playerBodyMaterial);
+                Material key = sourceMaterial ? sourceMaterial : _playerBodyMaterial;
+                if (_bodyCopies.TryGetValue(key, out Material material))
+                {
+                    newMaterials[i] = material;
+                    continue;
+                }
+                material = new Material(_playerBodyMaterial);
                 // Slots whose source material has no main texture keep the player material's
                 // texture.
                 if (sourceMaterial && sourceMaterial.mainTexture)
                 {
                     material.mainTexture = sourceMaterial.mainTexture;
                 }
+                _bodyCopies[key] = material;
                 newMaterials[i] = material;
             }
 

@@ -5,17 +5,18 @@ using UnityEngine;
 namespace StarwarsMobs;
 
 /// <summary>
-/// Replaces the attack origin for super battle droids with a per-attack helper transform whose
+/// Replaces the attack origin for super battle droids with a per-droid helper transform whose
 /// rotation aims at the current target.
 /// </summary>
 [HarmonyPatch(typeof(Attack), nameof(Attack.GetAttackOrigin))]
 internal static class SuperBattleDroidAttackOriginPatch
 {
     /// <summary>
-    /// ConditionalWeakTable keys on the Attack without keeping it alive, so entries vanish when the
-    /// attack is collected.
+    /// ConditionalWeakTable keys on the droid's root without keeping it alive, so entries vanish
+    /// when the droid is collected. Each attack is a new instance, so keying on it would add a
+    /// helper per attack.
     /// </summary>
-    private static readonly ConditionalWeakTable<Attack, Transform> StableOrigins = new();
+    private static readonly ConditionalWeakTable<Transform, Transform> StableOrigins = new();
 
     private static void Postfix(Attack __instance, ref Transform __result)
     {
@@ -38,7 +39,7 @@ internal static class SuperBattleDroidAttackOriginPatch
 
         // The returned transform is reused and overwritten on every call, so callers see the
         // original muzzle position with our own rotation.
-        var stableOrigin = GetStableOrigin(__instance, character.transform);
+        var stableOrigin = GetStableOrigin(character.transform);
         if (stableOrigin == null)
         {
             return;
@@ -70,11 +71,11 @@ internal static class SuperBattleDroidAttackOriginPatch
         return humanoid.transform.rotation;
     }
 
-    private static Transform GetStableOrigin(Attack attack, Transform characterRoot)
+    private static Transform GetStableOrigin(Transform characterRoot)
     {
         // The second test catches a helper GameObject that Unity has destroyed while the table
         // still holds its managed reference.
-        if (StableOrigins.TryGetValue(attack, out var stableOrigin) && stableOrigin)
+        if (StableOrigins.TryGetValue(characterRoot, out var stableOrigin) && stableOrigin)
         {
             return stableOrigin;
         }
@@ -90,8 +91,8 @@ internal static class SuperBattleDroidAttackOriginPatch
 
         // Remove before Add because Add throws when a stale key for a destroyed helper is still
         // present.
-        StableOrigins.Remove(attack);
-        StableOrigins.Add(attack, stableOrigin);
+        StableOrigins.Remove(characterRoot);
+        StableOrigins.Add(characterRoot, stableOrigin);
         return stableOrigin;
     }
 

@@ -36,6 +36,8 @@ public class Character : MonoBehaviour
 
     public float GetHealth() => m_currentHealth;
     public void SetHealth(float health) => m_currentHealth = health;
+    // No levels here, so the maximum is the base health.
+    public float GetMaxHealth() => m_health;
     public bool IsDead() => m_currentHealth <= 0f;
     public virtual bool IsPlayer() => false;
     public Vector3 GetCenterPoint() => transform.position + Vector3.up;
