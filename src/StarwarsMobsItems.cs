@@ -285,7 +285,7 @@ internal class StarwarsMobsItems
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_mobsstarwarsrifle", false);
     // The red hit effect's GameObject is kept because it is tinted in the emissive block further
     // down. It must be registered before that call uses it.
-    GameObject effect = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_Hitredblasternew", false);
+    GameObject redHitEffect = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_Hitredblasternew", false);
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_ewook_alerth", false);
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_ewook_death", false);
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_ewook_idle", false);
@@ -293,15 +293,13 @@ internal class StarwarsMobsItems
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_WAMPA_death", false);
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_WAMPA_howl", false);
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_WAMPA_idle", false);
-    // Each coloured hit effect is held in its own variable for the emissive tint pass below. The
-    // effect numbers do not follow the order of the tint calls: the red effect is tinted sixth and
-    // the green effect seventh.
-    GameObject effect2 = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitamarilloSta", false);
-    GameObject effect3 = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitazulSta", false);
-    GameObject effect4 = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitblancoSta", false);
-    GameObject effect5 = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitmoradoSta", false);
-    GameObject effect6 = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitnaranjoSta", false);
-    GameObject effect7 = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitverdeSta", false);
+    // Each coloured hit effect is held in its own variable for the emissive tint pass below.
+    GameObject yellowHitEffect = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitamarilloSta", false);
+    GameObject blueHitEffect = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitazulSta", false);
+    GameObject whiteHitEffect = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitblancoSta", false);
+    GameObject purpleHitEffect = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitmoradoSta", false);
+    GameObject orangeHitEffect = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitnaranjoSta", false);
+    GameObject greenHitEffect = PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "vfx_HitverdeSta", false);
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_sabledeluz_hit", false);
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_sabledeluz_swing", false);
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_DROIDBATLE_alerth", false);
@@ -312,23 +310,21 @@ internal class StarwarsMobsItems
     PrefabManager.RegisterPrefab(PrefabManager.RegisterAssetBundle("starwarsmobs", "assets"), "sfx_SUPERDROIDBATLE_idle1", false);
     // Emissive colours use Unity Color components in the 0 to 1 range, with alpha defaulting to 1.
     // For example, (1, 0.78, 0.08) is a strong yellow.
-    MaterialReplacer.RegisterEmissiveVfx(effect2, new Color(1f, 0.78f, 0.08f));
-    MaterialReplacer.RegisterEmissiveVfx(effect3, new Color(0.08f, 0.48f, 1f));
-    MaterialReplacer.RegisterEmissiveVfx(effect4, new Color(0.92f, 0.96f, 1f));
-    MaterialReplacer.RegisterEmissiveVfx(effect5, new Color(0.58f, 0.12f, 1f));
-    MaterialReplacer.RegisterEmissiveVfx(effect6, new Color(1f, 0.34f, 0.04f));
+    MaterialReplacer.RegisterEmissiveVfx(yellowHitEffect, new Color(1f, 0.78f, 0.08f));
+    MaterialReplacer.RegisterEmissiveVfx(blueHitEffect, new Color(0.08f, 0.48f, 1f));
+    MaterialReplacer.RegisterEmissiveVfx(whiteHitEffect, new Color(0.92f, 0.96f, 1f));
+    MaterialReplacer.RegisterEmissiveVfx(purpleHitEffect, new Color(0.58f, 0.12f, 1f));
+    MaterialReplacer.RegisterEmissiveVfx(orangeHitEffect, new Color(1f, 0.34f, 0.04f));
     // This red hit glow uses the same colour as the DARTHSION blade tint, (1, 0.04, 0.015). Change
     // both together to keep the hit effect matching the blade.
-    MaterialReplacer.RegisterEmissiveVfx(effect, new Color(1f, 0.04f, 0.015f));
-    // 3f / 25f is 0.12, so this green is (0.12, 1, 0.28).
-    MaterialReplacer.RegisterEmissiveVfx(effect7, new Color(3f / 25f, 1f, 0.28f));
-    // Projectiles use the overload that takes the bundle name directly. The returned objects are
-    // not used afterwards, so these prefabs are only reached by name, for example from attack
-    // data.
-    GameObject gameObject = PrefabManager.RegisterPrefab("starwarsmobs", "Tuskenrifle_proyectile");
-    GameObject gameObject2 = PrefabManager.RegisterPrefab("starwarsmobs", "BoltStarwars_projectilered");
-    GameObject gameObject3 = PrefabManager.RegisterPrefab("starwarsmobs", "BoltStarwars_projectilered1");
-    GameObject gameObject4 = PrefabManager.RegisterPrefab("starwarsmobs", "WAMPA_throw_projectile");
+    MaterialReplacer.RegisterEmissiveVfx(redHitEffect, new Color(1f, 0.04f, 0.015f));
+    MaterialReplacer.RegisterEmissiveVfx(greenHitEffect, new Color(0.12f, 1f, 0.28f));
+    // Projectiles use the overload that takes the bundle name directly. These prefabs are only
+    // reached by name, for example from attack data.
+    PrefabManager.RegisterPrefab("starwarsmobs", "Tuskenrifle_proyectile");
+    PrefabManager.RegisterPrefab("starwarsmobs", "BoltStarwars_projectilered");
+    PrefabManager.RegisterPrefab("starwarsmobs", "BoltStarwars_projectilered1");
+    PrefabManager.RegisterPrefab("starwarsmobs", "WAMPA_throw_projectile");
     Item item19 = new Item("starwarsmobs", "TuskenRiffle");
     // `Configurability.Stats` exposes the damage values to configuration. The numbers written
     // below are the starting values that a config entry may then override.
