@@ -12,7 +12,7 @@ namespace StarwarsMobs
         /// <summary>
         /// Keyed by the player's Unity instance ID, holding the time the next stun is allowed.
         /// </summary>
-        private static readonly Dictionary<int, float> s_next = new Dictionary<int, float>();
+        private static readonly Dictionary<int, float> s_nextStunTime = new Dictionary<int, float>();
         private static void Prefix(Character __instance, HitData hit)
         {
             // Melee hits and missing hit data are left untouched.
@@ -30,11 +30,11 @@ namespace StarwarsMobs
 
             int id = __instance.GetInstanceID();
             // The entry is refreshed before the stun, so a second hit inside 2.5 s is skipped.
-            if (s_next.TryGetValue(id, out float next) && Time.time < next) return; // once per 2.5 s
+            if (s_nextStunTime.TryGetValue(id, out float next) && Time.time < next) return; // once per 2.5 s
             // Keep the dictionary from growing over a long session; the clear comes before this
             // player's entry, so it keeps its cooldown.
-            if (s_next.Count >= 64) s_next.Clear();
-            s_next[id] = Time.time + 2.5f;
+            if (s_nextStunTime.Count >= 64) s_nextStunTime.Clear();
+            s_nextStunTime[id] = Time.time + 2.5f;
             // Raises the stagger multiplier to at least 100, which makes the stagger all but
             // certain; it never lowers an existing larger value.
             hit.m_staggerMultiplier = Mathf.Max(hit.m_staggerMultiplier, 100f);

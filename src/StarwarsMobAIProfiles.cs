@@ -755,8 +755,8 @@ namespace StarwarsMobs
                 if (!string.Equals(clone, name, StringComparison.OrdinalIgnoreCase))
                     continue;
 
-                string foundationName = entry.Substring(eq + 1).Trim();
-                if (ProfilesByPrefabName.TryGetValue(foundationName, out StarwarsMobAIProfile exactProfile))
+                string originalName = entry.Substring(eq + 1).Trim();
+                if (ProfilesByPrefabName.TryGetValue(originalName, out StarwarsMobAIProfile exactProfile))
                     result = exactProfile;
                 // Stops at the first entry naming this clone, even if its target is unknown. In
                 // that case the prefix fallback below still runs.
@@ -770,11 +770,11 @@ namespace StarwarsMobs
                 // Longest keys first, so the most specific prefix wins. For example,
                 // "STA_JEDIPADAWAN1_x" matches STA_JEDIPADAWAN1 rather than STA_JEDI.
                 s_keysByLength.Sort((x, y) => y.Length.CompareTo(x.Length));
-                foreach (string foundationKey in s_keysByLength)
+                foreach (string originalKey in s_keysByLength)
                 {
-                    if (name.StartsWith(foundationKey, StringComparison.OrdinalIgnoreCase))
+                    if (name.StartsWith(originalKey, StringComparison.OrdinalIgnoreCase))
                     {
-                        result = ProfilesByPrefabName[foundationKey];
+                        result = ProfilesByPrefabName[originalKey];
                         break;
                     }
                 }

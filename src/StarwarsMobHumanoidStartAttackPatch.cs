@@ -111,11 +111,11 @@ internal static class StarwarsMobHumanoidStartAttackPatch
                 return;
             }
 
-            var weaponLoadedRpcParams = humanoid.m_nview;
-            if (weaponLoadedRpcParams != null && weaponLoadedRpcParams.IsValid())
+            var nview = humanoid.m_nview;
+            if (nview != null && nview.IsValid())
             {
                 // Clear the networked loaded flag so other clients see the weapon as unloaded too.
-                weaponLoadedRpcParams.GetZDO()?.Set(ZDOVars.s_weaponLoaded, false);
+                nview.GetZDO()?.Set(ZDOVars.s_weaponLoaded, false);
             }
 
             var type = humanoid.GetType();

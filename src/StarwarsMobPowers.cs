@@ -167,12 +167,12 @@ namespace StarwarsMobs
                 GetPath = Make<Func<Player, string>>("GetPath", t);
                 // Optional hooks: when the API lacks them, their delegates stay null and Available
                 // is still set.
-                var rf = t.GetMethod("RegisterForceMob");
-                if (rf != null) RegisterForceMob = (Action<Character, bool, int>)Delegate.CreateDelegate(typeof(Action<Character, bool, int>), rf);
-                var iw = t.GetMethod("IonStun");
-                if (iw != null) IonStun = (Action<Character, float>)Delegate.CreateDelegate(typeof(Action<Character, float>), iw);
-                var ic = t.GetMethod("IsInClash");
-                if (ic != null) s_inClash = (Func<Character, bool>)Delegate.CreateDelegate(typeof(Func<Character, bool>), ic);
+                var registerMethod = t.GetMethod("RegisterForceMob");
+                if (registerMethod != null) RegisterForceMob = (Action<Character, bool, int>)Delegate.CreateDelegate(typeof(Action<Character, bool, int>), registerMethod);
+                var stunMethod = t.GetMethod("IonStun");
+                if (stunMethod != null) IonStun = (Action<Character, float>)Delegate.CreateDelegate(typeof(Action<Character, float>), stunMethod);
+                var clashMethod = t.GetMethod("IsInClash");
+                if (clashMethod != null) s_inClash = (Func<Character, bool>)Delegate.CreateDelegate(typeof(Func<Character, bool>), clashMethod);
                 Available = true;
                 StarwarsMobsPlugin.StarwarsMobsLogger.LogInfo("[MobPowers] Conectado con Vikingsoldrepublic: los mobs usan poderes.");
             }

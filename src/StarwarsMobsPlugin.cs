@@ -2645,12 +2645,12 @@ public class StarwarsMobsPlugin : BaseUnityPlugin
         if (creature?.Prefab == null) return;
         // Looks up the Character component on the root object only. A prefab whose Character is on
         // a child object is left unchanged.
-        Character component = creature.Prefab.GetComponent<Character>();
-        if (component != null)
+        Character character = creature.Prefab.GetComponent<Character>();
+        if (character != null)
         {
             // The configured value is stored as given. Zero or a negative number is not clamped
             // here.
-            component.m_health = health;
+            character.m_health = health;
         }
     }
 
@@ -2659,11 +2659,11 @@ public class StarwarsMobsPlugin : BaseUnityPlugin
         // Same rule as ApplyHealth: only the prefab changes, so creatures already spawned keep
         // their old run speed until they are spawned again.
         if (creature?.Prefab == null) return;
-        Character component = creature.Prefab.GetComponent<Character>();
-        if (component != null)
+        Character character = creature.Prefab.GetComponent<Character>();
+        if (character != null)
         {
             // No range check is made here. A value of 0 leaves the prefab with no running speed.
-            component.m_runSpeed = runSpeed;
+            character.m_runSpeed = runSpeed;
         }
     }
 
@@ -2672,12 +2672,12 @@ public class StarwarsMobsPlugin : BaseUnityPlugin
         // Same rule as ApplyHealth: only the prefab changes, so creatures already spawned keep
         // their old walk speed until they are spawned again.
         if (creature?.Prefab == null) return;
-        Character component = creature.Prefab.GetComponent<Character>();
-        if (component != null)
+        Character character = creature.Prefab.GetComponent<Character>();
+        if (character != null)
         {
             // No range check is made here either. Walk and run speeds are set independently, so a
             // walk speed above the run speed is accepted.
-            component.m_walkSpeed = walkSpeed;
+            character.m_walkSpeed = walkSpeed;
         }
     }
 
