@@ -13,22 +13,17 @@ using ServerSync;
 
 namespace StarwarsMobs;
 
-/// <summary>
-/// The version string here is repeated in ModVersion. The two must be kept in step by hand because
-/// the attribute needs a constant.
-/// </summary>
-[BepInPlugin("Norvalio.StarwarsMobs", "StarwarsMobs", "1.0.3")]
+[BepInPlugin(ModGUID, ModName, ModVersion)]
 public class StarwarsMobsPlugin : BaseUnityPlugin
 {
     internal const string ModName = "StarwarsMobs";
     internal const string ModVersion = "1.0.3";
     internal const string Author = "Norvalio";
     /// <summary>
-    /// The GUID is built from the author and mod name. It must stay identical to the one in the
-    /// BepInPlugin attribute, since both the config file name and the Harmony and ConfigSync ids
-    /// derive from it.
+    /// The GUID is built from the author and mod name. The BepInPlugin attribute, the config file
+    /// name and the Harmony and ConfigSync ids all derive from it.
     /// </summary>
-    private const string ModGUID = "Norvalio." + ModName;
+    private const string ModGUID = Author + "." + ModName;
     private static readonly string ConfigFileName = ModGUID + ".cfg";
     /// <summary>
     /// Full path of this plugin's own .cfg file under the BepInEx config folder. Used only for
