@@ -2380,10 +2380,9 @@ public class StarwarsMobsPlugin : BaseUnityPlugin
         // Harmony patching, so the entries exist when patched code first runs.
         StarwarsMobPowers.BindConfig(this);
 
-        Assembly assembly = Assembly.GetExecutingAssembly();
         // Patching is the last step. If anything above throws, the catch in Awake is reached
         // before any patch is applied.
-        _harmony.PatchAll(assembly);
+        _harmony.PatchAll(Assembly.GetExecutingAssembly());
         SetupWatcher();
     }
 

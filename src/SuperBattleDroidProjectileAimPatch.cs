@@ -77,7 +77,7 @@ internal static class SuperBattleDroidProjectileAimPatch
         var id = humanoid.GetInstanceID();
         // The first shot from a droid goes right: a missing entry reads as false, then the toggle
         // flips to left.
-        var left = NextLeftMuzzleByDroid.TryGetValue(id, out var nextLeft) ? nextLeft : false;
+        NextLeftMuzzleByDroid.TryGetValue(id, out var left);
         NextLeftMuzzleByDroid[id] = !left;
 
         // Search again whenever neither muzzle was found, so a droid whose bones were not present
